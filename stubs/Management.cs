@@ -1,6 +1,5 @@
-// Stand-in for WMI off Windows. The instances of class C are read from $WMI_ROOT/C.json, a JSON array of
-// objects that map property names to values (no file, no instances). A query is "SELECT * FROM C" or
-// "SELECT A, B FROM C" and keeps only the properties that it selects; the scope is not read.
+// Stand-in for WMI off Windows: the instances of class C are the objects in the JSON array $WMI_ROOT/C.json,
+// and a query gives the properties that it selects. The scope is not read.
 using System.Text.Json;
 using System.Text.RegularExpressions;
 

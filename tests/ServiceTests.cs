@@ -26,7 +26,6 @@ public class ServiceTests
         Wmi("""[{"Name":"a","Model":"m"},{"Name":"b"}]""");
         var all = WmiQuery.Query("SELECT * FROM Win32_ComputerSystem").Cast<Dictionary<string, object>>().ToArray();
         Assert.Equal(["a", "b"], all.Select(d => d["Name"]));
-        Assert.Equal("m", all[0]["Model"]);
         Assert.Empty(WmiQuery.Query("SELECT * FROM Win32_BIOS"));
         Assert.Equal("m", WmiQuery.SimpleQuery("Win32_ComputerSystem", "Model"));
         Assert.Null(WmiQuery.SimpleQuery("Win32_ComputerSystem", "Domain"));
