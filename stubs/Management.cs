@@ -13,7 +13,7 @@ public class ManagementBaseObject(List<PropertyData> properties)
     public object this[string name] => properties.Find(p => p.Name == name)?.Value;
 }
 public class ManagementObjectCollection : List<ManagementBaseObject>, IDisposable { public void Dispose() { } }
-public class ManagementClass(string path) { public ManagementObjectCollection GetInstances() => new ManagementObjectSearcher($"SELECT * FROM {path}").Get(); }
+public class ManagementClass(string path) : IDisposable { public void Dispose() { } public ManagementObjectCollection GetInstances() => new ManagementObjectSearcher($"SELECT * FROM {path}").Get(); }
 public class ManagementObjectSearcher(string query) : IDisposable
 {
     public ManagementObjectSearcher(ManagementScope scope, ObjectQuery query) : this(query.QueryString) { }

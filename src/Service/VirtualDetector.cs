@@ -7,7 +7,7 @@ public class VirtualDetector
     public bool IsVirtualMachine()
     {
         using var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_ComputerSystem");
-        var results = searcher.Get();
+        using var results = searcher.Get();
         foreach (var o in results)
         {
             var manufacturer = o["Manufacturer"]?.ToString()?.ToLower();

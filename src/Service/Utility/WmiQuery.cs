@@ -8,9 +8,10 @@ public static class WmiQuery
     /// </summary>
     public static IEnumerable<object> Query(string query)
     {
-        var searcher = new ManagementObjectSearcher(new ManagementScope(@"\\.\root\cimv2"), new ObjectQuery(query));
+        using var searcher = new ManagementObjectSearcher(new ManagementScope(@"\\.\root\cimv2"), new ObjectQuery(query));
         var items = new List<object>();
-        foreach (var entity in searcher.Get())
+        using var results = searcher.Get();
+        foreach (var entity in results)
         {
             var prop = new Dictionary<string, Object>();
             foreach (var property in entity.Properties)
@@ -23,7 +24,7 @@ public static class WmiQuery
     }
     public static string SimpleQuery(string wmiClass, string wmiProperty)
     {
-        var mc = new ManagementClass(wmiClass);
+        using var mc = new ManagementClass(wmiClass);
 
         using (var collection = mc.GetInstances())
         {
