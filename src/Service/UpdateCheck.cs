@@ -12,7 +12,8 @@ public class UpdateCheck
     {
         // Reads the locally recorded version; if the key or value is missing, no server request is
         // made and the result is false.
-        var version = Registry.CurrentUser.OpenSubKey(@"Software\GARLELIN.Passport")?.GetValue("app_version")?.ToString();
+        using var key = Registry.CurrentUser.OpenSubKey(@"Software\GARLELIN.Passport");
+        var version = key?.GetValue("app_version")?.ToString();
         if (version != null)
         {
             var updateVersion = await GetUpdateVersion().ConfigureAwait(false);
@@ -27,7 +28,7 @@ public class UpdateCheck
     }
     private async Task<Api.Model.Version> GetUpdateVersion()
     {
-        var result = await _httpClient.GetAsync("/passport_update.php").ConfigureAwait(false);
+        using var result = await _httpClient.GetAsync("/passport_update.php").ConfigureAwait(false);
         // A failed status or an empty body is treated as no version known.
         if (!result.IsSuccessStatusCode) { return null; }
 
