@@ -32,10 +32,10 @@ public class UpdateCheck
         // A failed status or an empty body is treated as no version known.
         if (!result.IsSuccessStatusCode) { return null; }
 
-        var rs = await result.Content.ReadAsStringAsync().ConfigureAwait(false);
-        if (string.IsNullOrEmpty(rs)) { return null; }
+        var body = await result.Content.ReadAsStringAsync().ConfigureAwait(false);
+        if (string.IsNullOrEmpty(body)) { return null; }
 
         // A JSON body of null gives null; malformed JSON throws JsonException.
-        return System.Text.Json.JsonSerializer.Deserialize<Api.Model.Version>(rs);
+        return System.Text.Json.JsonSerializer.Deserialize<Api.Model.Version>(body);
     }
 }
