@@ -13,12 +13,12 @@ public static class WmiQuery
         using var results = searcher.Get();
         foreach (var entity in results)
         {
-            var prop = new Dictionary<string, Object>();
+            var properties = new Dictionary<string, Object>();
             foreach (var property in entity.Properties)
             {
-                prop[property.Name] = property.Value;
+                properties[property.Name] = property.Value;
             }
-            items.Add(prop);
+            items.Add(properties);
         }
         return items.ToArray();
     }
